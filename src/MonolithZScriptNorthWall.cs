@@ -1,0 +1,55 @@
+using UnityEngine;
+
+//Scripts for the monolith
+
+[System.Serializable]
+public class MonolithZScriptNorthWall : MonoBehaviour {
+	public float translation = 0;
+	public float max = 0;
+	public float min = 0;
+	public float interval = 7.923117f;
+	//initualise variables in start
+	public virtual void Start () 
+	{
+		//set translation to a very small number to slowly transition monolith over period of time
+		this.translation = Time.deltaTime * 5.3879247f/1.5f;
+		
+		this.min = this.max - interval;
+	}
+
+	//Moves the monolith up
+	public virtual void MoveUp ()
+	{
+		if (this.transform.position.z < max)
+		{
+			float z = this.transform.position.z + translation;
+			Vector3 position = this.transform.position;
+			position.z = z;
+			this.transform.position = position;
+		}
+		
+		if(this.transform.position.z > max){
+			Vector3 position = this.transform.position;
+			position.z = max;
+			this.transform.position = position;
+		}
+	}
+
+	//Moves the monolith down
+	public virtual void MoveDown()
+	{
+		if (this.transform.position.z > max - interval)
+		{
+			float z = this.transform.position.z - translation;
+			Vector3 position = this.transform.position;
+			position.z = z;
+			this.transform.position = position;
+		}
+		
+		if(this.transform.position.z < min){
+			Vector3 position = this.transform.position;
+			position.z = min;
+			this.transform.position = position;
+		}
+	}
+}

@@ -1,0 +1,69 @@
+using System;
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class Noise : MonoBehaviour {
+	private AudioSource aS;
+	
+	[SerializeThis]
+	private Transform myTransform;
+	
+	[SerializeThis]
+	private Transform player;
+	
+	public bool disableAtDistance;
+	private float maxDistance;
+	private float maxVolume;
+	
+	public Noise() {
+		disableAtDistance = true;
+		maxDistance = 50.0f;
+	}
+	
+	public virtual void Awake() {
+		myTransform = transform;
+		player = GameObject.FindGameObjectWithTag("Player").transform;
+	}
+	
+	public virtual void Start() {
+		aS = ((AudioSource)(GetComponent(typeof(AudioSource))));
+		aS.time = UnityEngine.Random.Range(0, aS.clip.length);
+		maxVolume = aS.volume;
+		InvokeRepeating("CheckPlayerDistance", 0, 5.0f);
+	}
+	
+	public virtual void CheckPlayerDistance() {
+		if (disableAtDistance) {
+			var dist = Vector3.Distance(player.position, myTransform.position);
+			if (dist > maxDistance) {
+				StartCoroutine_Auto(FadeOut());
+			} else StartCoroutine_Auto(FadeIn());
+		}
+	}
+	
+	public virtual IEnumerator FadeOut() {
+		float eTime = 0;
+		float time = 3.0f;
+		var startVolume = audio.volume;
+		while (eTime < time) {
+			eTime += Time.deltaTime;
+			audio.volume = Mathf.Lerp(startVolume, 0, eTime/time);
+			yield return null;
+		}
+		audio.Stop();
+	}
+	
+	public virtual IEnumerator FadeIn() {
+		aS.time = UnityEngine.Random.Range(0, aS.clip.length);
+		audio.Play();
+		float eTime = 0;
+		float time = 3.0f;
+		var startVolume = audio.volume;
+		while (eTime < time) {
+			eTime += Time.deltaTime;
+			audio.volume = Mathf.Lerp(startVolume, maxVolume, eTime/time);
+			yield return null;
+		}
+	}
+}

@@ -1,0 +1,522 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[Serializable]
+public class SaveMenu1 : MonoBehaviour
+{
+    public GameObject fadeObj;
+
+    public AudioClip[] piano;
+
+    private int width;
+
+    private int height;
+
+    private int center = 0;
+
+    private int middle = 0;
+
+    private Texture2D texWhite;
+
+    private Texture2D texBlack;
+
+    private Texture2D texGrey;
+
+    private int slotSize = 100;
+
+    private int innerSlotSize = 80;
+
+    private string[] slotTitle = new string[] { "Slot 1", "Slot 2", "Slot 3" };
+
+    private string[] slotBodyText = new string[] { "New Game", "New Game", "OUT OF ORDER" };
+
+    private Vector2[] slotPositions = new Vector2[3];
+
+    public GUIStyle textStyle;
+
+    public int fontLarge = 0;
+
+    public int fontSmall = 0;
+
+    public bool[] slotSelected = new bool[3];
+
+    public bool[] slotMouseOver = new bool[3];
+
+    private int selectedSlot = -1;
+
+    private string[] bottomButtonText = new string[] { "Continue", "Delete" };
+
+    private Vector2[] bottomButtonPositions = new Vector2[2];
+
+    private Vector2 bottomButtonSize;
+
+    private int bottomButtonSelected = -1;
+
+    private bool[] bottomButtonMouseOver = new bool[2];
+
+    private int borderWidth = 4;
+
+    private bool screenUp = true;
+
+    private bool aysUp = false;
+
+    public bool fading = false;
+
+    public virtual void Start()
+    {
+        width = Screen.width;
+        height = Screen.height;
+        center = width / 2;
+        middle = height / 2;
+        slotSize = (int)(width * 0.25f);
+        innerSlotSize = slotSize - borderWidth;
+        texWhite = CreateTextureFromColor(Color.white);
+        texBlack = CreateTextureFromColor(Color.black);
+        texGrey = CreateTextureFromColor(Color.gray);
+        for (int i = 0; i < slotPositions.Length; i++)
+        {
+            slotPositions[i].y = middle;
+        }
+        int d = (int)(slotSize * 0.25f);
+        slotPositions[0].x = center - slotSize - d;
+        slotPositions[1].x = center;
+        slotPositions[2].x = center + slotSize + d;
+        SetFontSize();
+        for (int i = 0; i < slotSelected.Length; i++)
+        {
+            slotSelected[i] = false;
+            slotMouseOver[i] = false;
+        }
+        for (int i = 0; i < bottomButtonMouseOver.Length; i++)
+        {
+            bottomButtonMouseOver[i] = false;
+        }
+        SetBottomButtonSize();
+        SetBottomButtonPositions();
+        SetSlotBodyText();
+        Screen.showCursor = true;
+    }
+
+    public virtual void SetBottomButtonSize()
+    {
+        bottomButtonSize = new Vector2(width * 0.25f, width * 0.075f);
+    }
+
+    public virtual void SetBottomButtonPositions()
+    {
+        int d = (int)(slotSize * 0.25f);
+        for (int i = 0; i < bottomButtonPositions.Length; i++)
+        {
+            bottomButtonPositions[i].y = middle + slotSize * 0.5f + d;
+        }
+        int s = (int)(bottomButtonSize.x * 0.125f);
+        bottomButtonPositions[0].x = center - (bottomButtonSize.x * 0.5f) - s;
+        bottomButtonPositions[1].x = center + (bottomButtonSize.x * 0.5f) + s;
+    }
+
+    public virtual void SetSlotBodyText()
+    {
+        for (int i = 0; i < slotBodyText.Length; i++)
+        {
+            if (SlotHasSave(i))
+            {
+                foreach (LevelSerializer.SaveEntry entry in LevelSerializer.SavedGames[GameController.instance.slotNames[i]])
+                {
+                    slotBodyText[i] = entry.CaptionDate;
+                    slotBodyText[i] = slotBodyText[i].Insert(10, "\n");
+                }
+            }
+            else
+            {
+                slotBodyText[i] = "New Game";
+            }
+            if (i == 2)
+            {
+                if (HasNoSave())
+                {
+                    slotBodyText[i] = "No-Save Mode";
+                }
+                else
+                {
+                    slotBodyText[i] = "OUT OF ORDER";
+                }
+            }
+        }
+    }
+
+    public virtual void Update()
+    {
+        Screen.showCursor = true;
+        Screen.lockCursor = false;
+        if (screenUp && !fading)
+        {
+            MouseOver();
+            MouseOverBottomButton();
+            if (Input.GetMouseButtonDown(0))
+            {
+                SelectSlot();
+                SelectBottomButton();
+            }
+        }
+    }
+
+    public virtual void SetFontSize()
+    {
+        fontLarge = (int)(height * 0.1f);
+        fontSmall = (int)(height * 0.05f);
+    }
+
+    public virtual Texture2D CreateTextureFromColor(Color col)
+    {
+        Texture2D tex = null;
+        tex = new Texture2D(1, 1);
+        tex.SetPixel(0, 0, col);
+        tex.wrapMode = TextureWrapMode.Repeat;
+        tex.Apply();
+        return tex;
+    }
+
+    public virtual Rect CenteredRect(int x, int y, float w, float h)
+    {
+        return new Rect(x - w / 2, y - h / 2, w, h);
+    }
+
+    public virtual void OnGUI()
+    {
+        GUI.depth = 1;
+        if (screenUp)
+        {
+            DrawBackground();
+            DrawSlots();
+            DrawAreYouSure();
+            DrawBottomButtons();
+        }
+    }
+
+    public virtual void DrawBackground()
+    {
+        GUI.DrawTexture(new Rect(0, 0, width, height), texWhite);
+    }
+
+    public virtual void DrawSlots()
+    {
+        for (int i = 0; i < slotPositions.Length; i++)
+        {
+            DrawSlot(i);
+        }
+    }
+
+    public virtual void DrawSlot(int index)
+    {
+        bool selected = slotSelected[index];
+        DrawSlotTitle(index, slotPositions[index]);
+        DrawSlotBox(index, slotPositions[index], selected, slotMouseOver[index]);
+        DrawSlotBodyText(index, slotPositions[index], selected);
+    }
+
+    public virtual void DrawSlotTitle(int index, Vector2 position)
+    {
+        GUI.color = Color.black;
+        textStyle.alignment = TextAnchor.LowerCenter;
+        textStyle.fontSize = fontLarge;
+        GUI.Label(new Rect(position.x, position.y - slotSize / 2, 0, 0), slotTitle[index], textStyle);
+    }
+
+    public virtual void DrawSlotBox(int index, Vector2 position, bool selected, bool mouseOver)
+    {
+        GUI.color = Color.white;
+        GUI.DrawTexture(CenteredRect((int)position.x, (int)position.y, slotSize, slotSize), texBlack);
+        Texture2D tex;
+        if (selected) tex = texBlack;
+        else if (mouseOver) tex = texGrey;
+        else tex = texWhite;
+        GUI.DrawTexture(CenteredRect((int)position.x, (int)position.y, innerSlotSize, innerSlotSize), tex);
+    }
+
+    public virtual void DrawSlotBodyText(int index, Vector2 position, bool selected)
+    {
+        if (selected) GUI.color = Color.white;
+        else GUI.color = Color.black;
+        textStyle.alignment = TextAnchor.MiddleCenter;
+        textStyle.fontSize = fontSmall;
+        GUI.Label(new Rect(position.x, position.y, 0, 0), slotBodyText[index], textStyle);
+    }
+
+    public virtual bool CursorInRect(Rect rect)
+    {
+        return rect.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
+    }
+
+    public virtual void SelectSlot()
+    {
+        if (!aysUp)
+        {
+            for (int i = 0; i < slotSelected.Length; i++)
+            {
+                if (CursorInRect(CenteredRect((int)slotPositions[i].x, (int)slotPositions[i].y, slotSize, slotSize)))
+                {
+                    PlayNote();
+                    UnselectSlots();
+                    UnselectBottomButtons();
+                    if (i < 2)
+                    {
+                        slotSelected[i] = true;
+                        selectedSlot = i;
+                        if (SlotHasSave(i))
+                        {
+                            SetSaveSlot(i);
+                        }
+                        else
+                        {
+                            GameController.instance.DoNotLoadOnStart();
+                            NewGame(i);
+                        }
+                    }
+                    else
+                    {
+                        if (HasNoSave())
+                        {
+                            NewGame(-1);
+                        }
+                        else
+                        {
+                            RandomOutOfOrder();
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    public virtual void RandomOutOfOrder()
+    {
+        int r = UnityEngine.Random.Range(0, 5);
+        string outoforder = string.Empty;
+        switch (r)
+        {
+            case 0:
+                outoforder = "OUtof ORdER";
+                break;
+            case 1:
+                outoforder = "ouf OFO RDER";
+                break;
+            case 2:
+                outoforder = "OUT Of OrdeR";
+                break;
+            case 3:
+                outoforder = "out of ORRrder";
+                break;
+            case 4:
+                outoforder = "OTU OF ODRER";
+                break;
+            case 5:
+                outoforder = "OUt of fORDER";
+                break;
+            default:
+                break;
+        }
+        slotBodyText[2] = outoforder;
+    }
+
+    public virtual void MouseOver()
+    {
+        for (int i = 0; i < slotSelected.Length; i++)
+        {
+            if (CursorInRect(CenteredRect((int)slotPositions[i].x, (int)slotPositions[i].y, slotSize, slotSize)))
+            {
+                slotMouseOver[i] = true;
+            }
+            else
+            {
+                slotMouseOver[i] = false;
+            }
+        }
+    }
+
+    public virtual void UnselectSlots()
+    {
+        for (int i = 0; i < slotSelected.Length; i++)
+        {
+            slotSelected[i] = false;
+        }
+    }
+
+    public virtual void UnselectBottomButtons()
+    {
+        bottomButtonSelected = -1;
+    }
+
+    public virtual void SelectBottomButton()
+    {
+        if (selectedSlot > -1 && SlotHasSave(selectedSlot))
+        {
+            for (int i = 0; i < bottomButtonPositions.Length; i++)
+            {
+                if (CursorInRect(CenteredRect((int)bottomButtonPositions[i].x, (int)bottomButtonPositions[i].y, bottomButtonSize.x, bottomButtonSize.y)))
+                {
+                    PlayNote();
+                    if (bottomButtonText[0] == "Continue")
+                    {
+                        if (i == 0)
+                        {
+                            bottomButtonSelected = 0;
+                            LoadGame(selectedSlot);
+                        }
+                        if (i == 1)
+                        {
+                            bottomButtonSelected = 1;
+                            Prompt();
+                            UnselectBottomButtons();
+                        }
+                    }
+                    else
+                    {
+                        if (i == 0)
+                        {
+                            bottomButtonSelected = 0;
+                            DeleteGame(selectedSlot);
+                            UnselectSlots();
+                            ResetBottomButtons();
+                            selectedSlot = -1;
+                        }
+                        if (i == 1)
+                        {
+                            bottomButtonSelected = 1;
+                            UnselectSlots();
+                            ResetBottomButtons();
+                            selectedSlot = -1;
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    public virtual void MouseOverBottomButton()
+    {
+        for (int i = 0; i < bottomButtonPositions.Length; i++)
+        {
+            if (CursorInRect(CenteredRect((int)bottomButtonPositions[i].x, (int)bottomButtonPositions[i].y, bottomButtonSize.x, bottomButtonSize.y)))
+            {
+                bottomButtonMouseOver[i] = true;
+            }
+            else
+            {
+                bottomButtonMouseOver[i] = false;
+            }
+        }
+    }
+
+    public virtual void DrawBottomButtons()
+    {
+        if (selectedSlot > -1 && SlotHasSave(selectedSlot))
+        {
+            for (int i = 0; i < bottomButtonPositions.Length; i++)
+            {
+                DrawBottomBox(i, bottomButtonPositions[i], (i == bottomButtonSelected), bottomButtonMouseOver[i]);
+                DrawBottomText(i, bottomButtonPositions[i], (i == bottomButtonSelected));
+            }
+        }
+    }
+
+    public virtual void DrawBottomBox(int index, Vector2 position, bool selected, bool mouseOver)
+    {
+        GUI.color = Color.white;
+        if (mouseOver) GUI.color = Color.gray;
+        GUI.DrawTexture(CenteredRect((int)position.x, (int)position.y, bottomButtonSize.x, bottomButtonSize.y), texBlack);
+        Vector2 s = new Vector2(bottomButtonSize.x - borderWidth, bottomButtonSize.y - borderWidth);
+        if (!selected) GUI.DrawTexture(CenteredRect((int)position.x, (int)position.y, s.x, s.y), texWhite);
+    }
+
+    public virtual void DrawBottomText(int index, Vector2 position, bool selected)
+    {
+        if (selected) GUI.color = Color.white;
+        else GUI.color = Color.black;
+        textStyle.alignment = TextAnchor.MiddleCenter;
+        textStyle.fontSize = fontSmall;
+        GUI.Label(new Rect(position.x, position.y, 0, 0), bottomButtonText[index], textStyle);
+    }
+
+    public virtual void DrawAreYouSure()
+    {
+        if (aysUp)
+        {
+            GUI.color = Color.white;
+            GUI.DrawTexture(new Rect(0, 0, width, height), texWhite);
+            GUI.color = Color.black;
+            GUI.Label(new Rect(center, middle, 0, 0), "Are you sure?", textStyle);
+        }
+    }
+
+    public virtual void NewGame(int s)
+    {
+        SetSaveSlot(s);
+        ((FadeInAndOut)fadeObj.GetComponent(typeof(FadeInAndOut))).StartCoroutine(((FadeInAndOut)fadeObj.GetComponent(typeof(FadeInAndOut))).FadeOut());
+        fading = true;
+    }
+
+    public virtual void SetSaveSlot(int s)
+    {
+        GameController.instance.SetSaveSlot(s);
+    }
+
+    public virtual void LoadGame(int s)
+    {
+        GameController.instance.SetLoadOnGameStart(s);
+        NewGame(s);
+    }
+
+    public virtual bool SlotHasSave(int s)
+    {
+        return LevelSerializer.SavedGames[GameController.instance.slotNames[s]].Count > 0;
+    }
+
+    public virtual void Prompt()
+    {
+        aysUp = true;
+        bottomButtonText = new string[] { "Yes", "No" };
+    }
+
+    public virtual void ResetBottomButtons()
+    {
+        aysUp = false;
+        bottomButtonText = new string[] { "Continue", "Delete" };
+    }
+
+    public virtual void DeleteGame(int s)
+    {
+        foreach (LevelSerializer.SaveEntry entry in LevelSerializer.SavedGames[GameController.instance.slotNames[s]])
+        {
+            entry.Delete();
+            break;
+        }
+        UnselectSlots();
+        ResetSlotText(s);
+    }
+
+    public virtual void ResetSlotText(int s)
+    {
+        slotBodyText[s] = "New Game";
+        if (s == 2)
+        {
+            slotBodyText[s] = "OUT OF ORDER";
+        }
+    }
+
+    public virtual bool HasNoSave()
+    {
+        return PlayerPrefs.GetInt("Unlocked No Save") == 1;
+    }
+
+    public virtual void PlayNote()
+    {
+        audio.PlayOneShot(piano[UnityEngine.Random.Range(0, piano.Length)]);
+    }
+
+    public virtual void Main()
+    {
+    }
+}
