@@ -332,7 +332,6 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
                         else
                         {
                             this.SetAYSText("Starting a new game will delete your progress.\nAre you sure you want to start a new game?");
-                            this.LoadGame(0);
                             this.Prompt();
                         }
                     }
