@@ -37,6 +37,7 @@ public class Session
 			case "load": Application.LoadLevel(w[1]); break;
 			case "listen":
 				var listener = Find(w[1]);
+				if (w.Length > 2 && w[2] == "off") { Messenger.instance.StopListen("new_measure", listener); break; }
 				if (!listener.GetComponent<Listener>()) listener.AddComponent<Listener>();
 				Messenger.instance.Listen("new_measure", listener);
 				break;
