@@ -56,7 +56,7 @@ namespace UnityEngine
 			{
 				if (f.GetValue(c) != null || f.IsDefined(typeof(NonSerializedAttribute))) continue;
 				if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
-				else if (f.FieldType.IsDefined(typeof(SerializableAttribute), false) && f.FieldType.IsClass && f.FieldType.GetConstructor(Type.EmptyTypes) != null)
+				else if (f.FieldType.IsDefined(typeof(SerializableAttribute), false) && !f.FieldType.IsSubclassOf(typeof(Object)) && f.FieldType.GetConstructor(Type.EmptyTypes) != null)
 					f.SetValue(c, Activator.CreateInstance(f.FieldType));
 			}
 			components.Add(c);
