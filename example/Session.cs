@@ -27,7 +27,7 @@ public class Session
 			case "hold": if (w[2] == "on") Input.buttons.Add(w[1]); else Input.buttons.Remove(w[1]); break;
 			case "press": Input.buttonsDown.Add(w[1]); break;
 			case "motor":
-				var motor = GameObject.FindGameObjectWithTag("Player").GetComponent<CharacterMotor>();
+				var motor = Find("Player", true).GetComponent<CharacterMotor>();
 				motor.movement.velocity = new Vector3(Number(w[1]), Number(w[2]), Number(w[3]));
 				motor.grounded = w[4] == "grounded";
 				break;

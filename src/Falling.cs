@@ -8,6 +8,7 @@ public class Falling : MonoBehaviour {
 	private AudioSource audioSource;
 	private CharacterMotor motor;
 	private CharacterMotorMovement movement;
+	private bool waiting;
 	
 	public virtual void Awake() {
 		var player = GameObject.FindGameObjectWithTag("Player");
@@ -22,12 +23,13 @@ public class Falling : MonoBehaviour {
 	}
 	
 	public virtual void CheckIfFalling() {
-		if (!(PlayerVelocityY() >= 0)) {
+		if (!(PlayerVelocityY() >= 0) && !waiting) {
 			StartCoroutine_Auto(WaitForGround());
 		}
 	}
 	
 	public virtual IEnumerator WaitForGround() {
+		waiting = true;
 		float vol = 0;
 		while (!motor.IsGrounded() && (PlayerVelocityY() < 0)) {
 			if (!(vol >= 1.0)) {
@@ -35,6 +37,7 @@ public class Falling : MonoBehaviour {
 			}
 			yield return null;
 		}
+		waiting = false;
 		audioSource.volume = vol;
 		audioSource.Play();
 	}

@@ -41,13 +41,14 @@ public class Footsteps : MonoBehaviour {
 	public virtual void Start() {
 		audioSource.volume = 0;
 		bps = bpm/60.0f;
-		InvokeRepeating("Metronome", 0, bps/4.0f);
+		InvokeRepeating("Metronome", 0, 1.0f/bps/4.0f);
 	}
 	
 	public virtual void Metronome() {
 		var absSpeed = PlayerVelocityMagnitude();
 		if (player.transform.position.x < -220.0f) {
 			if (!ending) {
+				fading = false;
 				StartCoroutine_Auto(Fade(0, 5.0f));
 				ending = true;
 				CancelInvoke("Metronome");

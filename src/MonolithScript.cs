@@ -14,8 +14,8 @@ public class MonolithScript : MonoBehaviour {
 	//initualise variables in start
 	public virtual void Start () 
 	{
-		//set translation to a very small number to slowly transition monolith over period of time
-		this.translation = Time.deltaTime * 5.3879247f/1.5f;
+		//set translation to a slow speed per second; each move steps by it times the frame time to transition monolith over period of time
+		this.translation = 5.3879247f/1.5f;
 		
 		this.min = this.max - interval;
 	}
@@ -36,7 +36,7 @@ public class MonolithScript : MonoBehaviour {
 	{
 		if (this.transform.position.y < max)
 		{
-			float y = this.transform.position.y + translation;
+			float y = this.transform.position.y + translation * Time.deltaTime;
 			Vector3 position = this.transform.position;
 			position.y = y;
 			this.transform.position = position;
@@ -54,7 +54,7 @@ public class MonolithScript : MonoBehaviour {
 	{
 		if (this.transform.position.y > min)
 		{
-			float y = this.transform.position.y - translation;
+			float y = this.transform.position.y - translation * Time.deltaTime;
 			Vector3 position = this.transform.position;
 			position.y = y;
 			this.transform.position = position;

@@ -10,8 +10,8 @@ public class MonolithScriptCeiling : MonoBehaviour {
 	//initualise variables in start
 	public virtual void Start () 
 	{
-		//set translation to a very small number to slowly transition monolith over period of time
-		this.translation = Time.deltaTime * 5.3879247f/1.5f;
+		//set translation to a slow speed per second; each move steps by it times the frame time to transition monolith over period of time
+		this.translation = 5.3879247f/1.5f;
 
 	}
 
@@ -19,7 +19,7 @@ public class MonolithScriptCeiling : MonoBehaviour {
 	public virtual void MoveUp ()
 	{
 		if(this.transform.position.y > max){
-			float y = this.transform.position.y - translation;
+			float y = this.transform.position.y - translation * Time.deltaTime;
 			Vector3 position = this.transform.position;
 			position.y = y;
 			this.transform.position = position;
@@ -31,7 +31,7 @@ public class MonolithScriptCeiling : MonoBehaviour {
 	{
 		if (this.transform.position.y < max + interval)
 		{
-			float y = this.transform.position.y + translation;
+			float y = this.transform.position.y + translation * Time.deltaTime;
 			Vector3 position = this.transform.position;
 			position.y = y;
 			this.transform.position = position;

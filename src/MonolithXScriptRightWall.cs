@@ -11,8 +11,8 @@ public class MonolithXScriptRightWall : MonoBehaviour {
 	//initualise variables in start
 	public virtual void Start () 
 	{
-		//set translation to a very small number to slowly transition monolith over period of time
-		this.translation = Time.deltaTime * 5.3879247f/1.5f;
+		//set translation to a slow speed per second; each move steps by it times the frame time to transition monolith over period of time
+		this.translation = 5.3879247f/1.5f;
 		
 		this.min = this.max - interval;
 	}
@@ -22,7 +22,7 @@ public class MonolithXScriptRightWall : MonoBehaviour {
 	{
 		if (this.transform.position.x < max)
 		{
-			float x = this.transform.position.x + translation;
+			float x = this.transform.position.x + translation * Time.deltaTime;
 			Vector3 position = this.transform.position;
 			position.x = x;
 			this.transform.position = position;
@@ -40,7 +40,7 @@ public class MonolithXScriptRightWall : MonoBehaviour {
 	{
 		if (this.transform.position.x > min)
 		{
-			float x = this.transform.position.x - translation;
+			float x = this.transform.position.x - translation * Time.deltaTime;
 			Vector3 position = this.transform.position;
 			position.x = x;
 			this.transform.position = position;

@@ -11,8 +11,8 @@ public class MonolithZScriptNorthWall : MonoBehaviour {
 	//initualise variables in start
 	public virtual void Start () 
 	{
-		//set translation to a very small number to slowly transition monolith over period of time
-		this.translation = Time.deltaTime * 5.3879247f/1.5f;
+		//set translation to a slow speed per second; each move steps by it times the frame time to transition monolith over period of time
+		this.translation = 5.3879247f/1.5f;
 		
 		this.min = this.max - interval;
 	}
@@ -22,7 +22,7 @@ public class MonolithZScriptNorthWall : MonoBehaviour {
 	{
 		if (this.transform.position.z < max)
 		{
-			float z = this.transform.position.z + translation;
+			float z = this.transform.position.z + translation * Time.deltaTime;
 			Vector3 position = this.transform.position;
 			position.z = z;
 			this.transform.position = position;
@@ -40,7 +40,7 @@ public class MonolithZScriptNorthWall : MonoBehaviour {
 	{
 		if (this.transform.position.z > max - interval)
 		{
-			float z = this.transform.position.z - translation;
+			float z = this.transform.position.z - translation * Time.deltaTime;
 			Vector3 position = this.transform.position;
 			position.z = z;
 			this.transform.position = position;

@@ -255,7 +255,7 @@ public class MyPauseMenu : MonoBehaviour {
 		
 		QuickSaveText ();
 		
-			timer += Time.deltaTime;
+			if (Event.current.type == EventType.Repaint) timer += Time.deltaTime;
 			
 			if (timer >= time) {
 			
@@ -640,7 +640,7 @@ public class MyPauseMenu : MonoBehaviour {
 				
 				Save (true);
 				
-					HideCursor();
+					if (!screenUp) HideCursor();
 					
 					} else {
 						

@@ -163,7 +163,7 @@ public class MyPauseMenu1 : MonoBehaviour
         if (quickSaveText)
         {
             QuickSaveText();
-            timer += Time.deltaTime;
+            if (Event.current.type == EventType.Repaint) timer += Time.deltaTime;
             if (timer >= time)
             {
                 quickSaveText = false;
@@ -365,7 +365,7 @@ public class MyPauseMenu1 : MonoBehaviour
                 if (!noSave)
                 {
                     Save(true);
-                    HideCursor();
+                    if (!screenUp) HideCursor();
                 }
                 else
                     quickSaveText = true;

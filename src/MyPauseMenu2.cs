@@ -163,7 +163,7 @@ public class MyPauseMenu2 : MonoBehaviour
         if (quickSaveText)
         {
             QuickSaveText();
-            timer += Time.deltaTime;
+            if (Event.current.type == EventType.Repaint) timer += Time.deltaTime;
             if (timer >= time)
             {
                 quickSaveText = false;
@@ -367,7 +367,7 @@ public class MyPauseMenu2 : MonoBehaviour
                 if (!noSave)
                 {
                     Save(true);
-                    HideCursor();
+                    if (!screenUp) HideCursor();
                 }
                 else
                     quickSaveText = true;

@@ -38,7 +38,7 @@ public class Noise : MonoBehaviour {
 			var dist = Vector3.Distance(player.position, myTransform.position);
 			if (dist > maxDistance) {
 				StartCoroutine_Auto(FadeOut());
-			} else StartCoroutine_Auto(FadeIn());
+			} else if (!aS.isPlaying) StartCoroutine_Auto(FadeIn());
 		}
 	}
 	

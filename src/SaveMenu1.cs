@@ -293,7 +293,7 @@ public class SaveMenu1 : MonoBehaviour
 
     public virtual void RandomOutOfOrder()
     {
-        int r = UnityEngine.Random.Range(0, 5);
+        int r = UnityEngine.Random.Range(0, 6);
         string outoforder = string.Empty;
         switch (r)
         {

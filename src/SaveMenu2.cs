@@ -315,7 +315,7 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
         {
             for (int i = 0; i < (int)this.slotSelected.Length; i++)
             {
-                if (this.CursorInRect(this.CenteredRect((int)this.slotPositions[i].x, (int)this.slotPositions[i].y, (float)this.slotSize, (float)this.slotSize)))
+                if ((i != 1 || this.SlotHasSave(0)) && this.CursorInRect(this.CenteredRect((int)this.slotPositions[i].x, (int)this.slotPositions[i].y, (float)this.slotSize, (float)this.slotSize)))
                 {
                     this.PlayNote();
                     this.UnselectSlots();
@@ -351,7 +351,7 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
 
     public virtual void RandomOutOfOrder()
     {
-        int num = UnityEngine.Random.Range(0, 5);
+        int num = UnityEngine.Random.Range(0, 6);
         string text = string.Empty;
         int num2 = num;
         if (num2 != 0)

@@ -300,7 +300,7 @@ public class SaveMenu3 : MonoBehaviour
 		{
 			for (int i = 0; i < slotSelected.Length; i++)
 			{
-				if (CursorInRect(CenteredRect((int)slotPositions[i].x, (int)slotPositions[i].y, slotSize, slotSize)))
+				if ((i != 1 || SlotHasSave(0)) && CursorInRect(CenteredRect((int)slotPositions[i].x, (int)slotPositions[i].y, slotSize, slotSize)))
 				{
 					PlayNote();
 					UnselectSlots();
@@ -336,7 +336,7 @@ public class SaveMenu3 : MonoBehaviour
 
 	public virtual void RandomOutOfOrder()
 	{
-		int num = UnityEngine.Random.Range(0, 5);
+		int num = UnityEngine.Random.Range(0, 6);
 		string text = string.Empty;
 		switch (num)
 		{

@@ -242,7 +242,7 @@ public class SaveMenu4 : MonoBehaviour {
 		{
 			for (int i = 0; i < slotSelected.Length; i++)
 			{
-				if (CursorInRect(CenteredRect((int)slotPositions[i].x, (int)slotPositions[i].y, slotSize, slotSize)))
+				if ((i != 1 || SlotHasSave(0)) && CursorInRect(CenteredRect((int)slotPositions[i].x, (int)slotPositions[i].y, slotSize, slotSize)))
 				{
 					PlayNote();
 					UnselectSlots();
@@ -276,7 +276,7 @@ public class SaveMenu4 : MonoBehaviour {
 
 	virtual public void RandomOutOfOrder()
 	{
-		int rand = UnityEngine.Random.Range(0, 5);
+		int rand = UnityEngine.Random.Range(0, 6);
 		string replace = string.Empty;
 		switch (rand)
 		{

@@ -191,7 +191,7 @@ namespace UnityEngine
 
 		internal class Routine { public MonoBehaviour owner; public IEnumerator body; public int frame; public float time; }
 
-		// Advances one frame: Awake on new scripts, then Start, Update, due invokes, due coroutines, OnGUI;
+		// Advances one frame: Awake on new scripts, then Start, Update, due invokes, due coroutines, OnGUI for the layout and the repaint event;
 		// destroys and a level load happen at its end.
 		public static void Frame()
 		{
@@ -203,8 +203,12 @@ namespace UnityEngine
 			invokes.RemoveAll(i => !i.owner);
 			foreach (var i in invokes.Where(i => Time.time >= i.due).ToList()) { i.due += i.rate; Call(i.owner, i.method); }
 			foreach (var r in routines.Where(r => frame >= r.frame && Time.time >= r.time).ToList()) { routines.Remove(r); Step(r); }
-			GUI.labels.Clear();
-			foreach (var b in Scripts().Where(b => b.started)) Call(b, "OnGUI");
+			foreach (var type in new[] { EventType.Layout, EventType.Repaint })
+			{
+				Event.current.type = type;
+				GUI.labels.Clear();
+				foreach (var b in Scripts().Where(b => b.started)) Call(b, "OnGUI");
+			}
 			Input.keysDown.Clear();
 			Input.buttonsDown.Clear();
 			Input.mouseButtonDown = false;

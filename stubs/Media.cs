@@ -83,6 +83,15 @@ namespace UnityEngine
 		public static void Label(Rect position, string text, GUIStyle style) { labels.Add((position, text)); }
 	}
 
+	// OnGUI runs once for each of these events in a frame.
+	public enum EventType { Layout, Repaint }
+
+	public class Event
+	{
+		public static readonly Event current = new Event();
+		public EventType type;
+	}
+
 	public static class Screen
 	{
 		public static int width = 800;

@@ -69,6 +69,14 @@ public class LevelTests : Play
 	}
 
 	[Fact]
+	public void Footsteps_go_silent_past_the_end_while_they_fade_in()
+	{
+		Start("game");
+		Run("axis Vertical 1", "wait 5", "move Player -230 0 0", "wait 300");
+		Assert.Equal(0, Get<AudioSource>("Footsteps").volume);
+	}
+
+	[Fact]
 	public void Falling_grows_louder_and_plays_on_landing()
 	{
 		Start("game");
@@ -160,5 +168,6 @@ public class LevelTests : Play
 		Run("move Player 0 0 30", "wait 250");
 		Assert.True(noise.isPlaying);
 		Assert.Equal(1, noise.volume);
+		Assert.DoesNotContain("Noise plays", Run("wait 250"));
 	}
 }

@@ -27,12 +27,19 @@ public class PauseMenuTests : Play
 	[Theory]
 	[InlineData("MyPauseMenu", "F1")]
 	[InlineData("MyPauseMenu1", "F7")]
-	public void A_quick_save_key_saves_and_says_so(string menu, string key)
+	[InlineData("MyPauseMenu2", "F7")]
+	public void A_quick_save_key_saves_and_says_so_for_five_seconds_leaving_an_open_menu_clickable(string menu, string key)
 	{
 		Start("game", "SaveMenu1", menu);
 		Run("wait 60", "key " + key);
 		Assert.True(OnScreen("Game saved"));
 		Assert.Single(LevelSerializer.SavedGames["slot1"]);
+		Run("wait 200");
+		Assert.True(OnScreen("Game saved"));
+		Run("wait 60");
+		Assert.False(OnScreen("Game saved"));
+		Run("key Escape", "key " + key);
+		Assert.True(Screen.showCursor && !Screen.lockCursor);
 	}
 
 	[Fact]

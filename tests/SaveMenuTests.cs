@@ -11,6 +11,9 @@ public class SaveMenuTests : Play
 	[InlineData("SaveMenu2", 275, 0)]
 	[InlineData("SaveMenu3", 275, 0)]
 	[InlineData("SaveMenu4", 275, 0)]
+	[InlineData("SaveMenu2", 350, 0)]
+	[InlineData("SaveMenu3", 350, 0)]
+	[InlineData("SaveMenu4", 350, 0)]
 	public void New_Game_fades_into_the_game_level_with_the_slot_set(string menu, int x, int slot)
 	{
 		Start("savemenu", menu);
@@ -66,7 +69,7 @@ public class SaveMenuTests : Play
 		Start("savemenu");
 		Assert.True(OnScreen("OUT OF ORDER"));
 		Assert.DoesNotContain("level loaded", Run("click 650 300", "wait 60"));
-		Assert.Contains(GUI.labels, l => new[] { "OUtof ORdER", "ouf OFO RDER", "OUT Of OrdeR", "out of ORRrder", "OTU OF ODRER" }.Contains(l.text));
+		Assert.Contains(GUI.labels, l => new[] { "OUtof ORdER", "ouf OFO RDER", "OUT Of OrdeR", "out of ORRrder", "OTU OF ODRER", "OUt of fORDER" }.Contains(l.text));
 		PlayerPrefs.SetString("Unlocked No Save", "1");
 		Start("savemenu");
 		Assert.True(OnScreen("No-Save Mode"));
@@ -88,6 +91,14 @@ public class SaveMenuTests : Play
 		Assert.Contains("level loaded: game", said);
 		Assert.DoesNotContain("loaded on start", said);
 		Assert.Equal(savesLeft, LevelSerializer.SavedGames["slot1"].Count);
+	}
+
+	[Fact]
+	public void A_command_for_the_player_on_the_save_menu_is_refused_and_the_session_goes_on()
+	{
+		Start("savemenu");
+		Assert.Contains("cannot motor 0 0 0 grounded: no object tagged Player", Run("motor 0 0 0 grounded"));
+		Assert.Contains("level loaded: game", Run("click 400 300", "wait 60"));
 	}
 
 	[Fact]
