@@ -109,9 +109,9 @@ public class MyPauseMenu2 : MonoBehaviour
         var pad = (int) (slotSize * 0.25f);
         for (int i = 0; i < bottomButtonPositions.Length; i++)
             bottomButtonPositions[i].y = middle + slotSize * 0.5f + pad;
-        var h = (int) (bottomButtonSize.x * 0.125f);
-        bottomButtonPositions[0].x = center - bottomButtonSize.x * 0.5f - h;
-        bottomButtonPositions[1].x = center + bottomButtonSize.x * 0.5f + h;
+        var smallGap = (int) (bottomButtonSize.x * 0.125f);
+        bottomButtonPositions[0].x = center - bottomButtonSize.x * 0.5f - smallGap;
+        bottomButtonPositions[1].x = center + bottomButtonSize.x * 0.5f + smallGap;
     }
 
     public void LoadOnStart()

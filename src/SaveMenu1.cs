@@ -77,10 +77,10 @@ public class SaveMenu1 : MonoBehaviour
         {
             slotPositions[i].y = middle;
         }
-        int d = (int)(slotSize * 0.25f);
-        slotPositions[0].x = center - slotSize - d;
+        int gap = (int)(slotSize * 0.25f);
+        slotPositions[0].x = center - slotSize - gap;
         slotPositions[1].x = center;
-        slotPositions[2].x = center + slotSize + d;
+        slotPositions[2].x = center + slotSize + gap;
         SetFontSize();
         for (int i = 0; i < slotSelected.Length; i++)
         {
@@ -104,14 +104,14 @@ public class SaveMenu1 : MonoBehaviour
 
     public virtual void SetBottomButtonPositions()
     {
-        int d = (int)(slotSize * 0.25f);
+        int gap = (int)(slotSize * 0.25f);
         for (int i = 0; i < bottomButtonPositions.Length; i++)
         {
-            bottomButtonPositions[i].y = middle + slotSize * 0.5f + d;
+            bottomButtonPositions[i].y = middle + slotSize * 0.5f + gap;
         }
-        int s = (int)(bottomButtonSize.x * 0.125f);
-        bottomButtonPositions[0].x = center - (bottomButtonSize.x * 0.5f) - s;
-        bottomButtonPositions[1].x = center + (bottomButtonSize.x * 0.5f) + s;
+        int smallGap = (int)(bottomButtonSize.x * 0.125f);
+        bottomButtonPositions[0].x = center - (bottomButtonSize.x * 0.5f) - smallGap;
+        bottomButtonPositions[1].x = center + (bottomButtonSize.x * 0.5f) + smallGap;
     }
 
     public virtual void SetSlotBodyText()
@@ -424,8 +424,8 @@ public class SaveMenu1 : MonoBehaviour
         GUI.color = Color.white;
         if (mouseOver) GUI.color = Color.gray;
         GUI.DrawTexture(CenteredRect((int)position.x, (int)position.y, bottomButtonSize.x, bottomButtonSize.y), texBlack);
-        Vector2 s = new Vector2(bottomButtonSize.x - borderWidth, bottomButtonSize.y - borderWidth);
-        if (!selected) GUI.DrawTexture(CenteredRect((int)position.x, (int)position.y, s.x, s.y), texWhite);
+        Vector2 innerSize = new Vector2(bottomButtonSize.x - borderWidth, bottomButtonSize.y - borderWidth);
+        if (!selected) GUI.DrawTexture(CenteredRect((int)position.x, (int)position.y, innerSize.x, innerSize.y), texWhite);
     }
 
     public virtual void DrawBottomText(int index, Vector2 position, bool selected)

@@ -97,10 +97,10 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
         {
             this.slotPositions[i].y = (float)this.middle;
         }
-        int num = (int)((float)this.slotSize * 0.25f);
-        this.slotPositions[0].x = (float)(this.center - this.slotSize - num);
+        int gap = (int)((float)this.slotSize * 0.25f);
+        this.slotPositions[0].x = (float)(this.center - this.slotSize - gap);
         this.slotPositions[1].x = (float)this.center;
-        this.slotPositions[2].x = (float)(this.center + this.slotSize + num);
+        this.slotPositions[2].x = (float)(this.center + this.slotSize + gap);
         this.SetFontSize();
         for (int j = 0; j < (int)this.slotSelected.Length; j++)
         {
@@ -133,17 +133,17 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
 
     public virtual void SetSlotPositions2()
     {
-        int num = (int)((float)this.slotSize * 0.25f);
-        this.slotPositions[0].x = (float)this.center - (float)this.slotSize / 2f - (float)num / 2f;
-        this.slotPositions[2].x = (float)this.center + (float)this.slotSize / 2f + (float)num / 2f;
+        int gap = (int)((float)this.slotSize * 0.25f);
+        this.slotPositions[0].x = (float)this.center - (float)this.slotSize / 2f - (float)gap / 2f;
+        this.slotPositions[2].x = (float)this.center + (float)this.slotSize / 2f + (float)gap / 2f;
     }
 
     public virtual void SetSlotPositions3()
     {
-        int num = (int)((float)this.slotSize * 0.25f);
-        this.slotPositions[0].x = (float)(this.center - this.slotSize - num);
+        int gap = (int)((float)this.slotSize * 0.25f);
+        this.slotPositions[0].x = (float)(this.center - this.slotSize - gap);
         this.slotPositions[1].x = (float)this.center;
-        this.slotPositions[2].x = (float)(this.center + this.slotSize + num);
+        this.slotPositions[2].x = (float)(this.center + this.slotSize + gap);
     }
 
     public virtual void SetBottomButtonSize()
@@ -163,14 +163,14 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
 
     public virtual void SetBottomButtonPositions()
     {
-        int num = (int)((float)this.slotSize * 0.25f);
+        int gap = (int)((float)this.slotSize * 0.25f);
         for (int i = 0; i < (int)this.bottomButtonPositions.Length; i++)
         {
-            this.bottomButtonPositions[i].y = (float)this.middle + (float)this.slotSize * 0.5f + (float)num;
+            this.bottomButtonPositions[i].y = (float)this.middle + (float)this.slotSize * 0.5f + (float)gap;
         }
-        int num2 = (int)(this.bottomButtonSize.x * 0.125f);
-        this.bottomButtonPositions[0].x = (float)this.center - this.bottomButtonSize.x * 0.5f - (float)num2;
-        this.bottomButtonPositions[1].x = (float)this.center + this.bottomButtonSize.x * 0.5f + (float)num2;
+        int smallGap = (int)(this.bottomButtonSize.x * 0.125f);
+        this.bottomButtonPositions[0].x = (float)this.center - this.bottomButtonSize.x * 0.5f - (float)smallGap;
+        this.bottomButtonPositions[1].x = (float)this.center + this.bottomButtonSize.x * 0.5f + (float)smallGap;
     }
 
     public virtual void SetAYSText(string t)
@@ -255,9 +255,9 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
 
     public virtual void DrawSlot(int index)
     {
-        bool flag = this.slotSelected[index];
-        this.DrawSlotBox(index, this.slotPositions[index], flag, this.slotMouseOver[index]);
-        this.DrawSlotBodyText(index, this.slotPositions[index], flag);
+        bool selected = this.slotSelected[index];
+        this.DrawSlotBox(index, this.slotPositions[index], selected, this.slotMouseOver[index]);
+        this.DrawSlotBodyText(index, this.slotPositions[index], selected);
     }
 
     public virtual void DrawSlotTitle(int index, UnityEngine.Vector2 position)
@@ -305,8 +305,8 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
 
     public virtual bool CursorInRect(UnityEngine.Rect rect)
     {
-        UnityEngine.Vector2 vector = new UnityEngine.Vector2(UnityEngine.Input.mousePosition.x, (float)UnityEngine.Screen.height - UnityEngine.Input.mousePosition.y);
-        return rect.Contains(vector);
+        UnityEngine.Vector2 point = new UnityEngine.Vector2(UnityEngine.Input.mousePosition.x, (float)UnityEngine.Screen.height - UnityEngine.Input.mousePosition.y);
+        return rect.Contains(point);
     }
 
     public virtual void SelectSlot()
@@ -351,20 +351,19 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
 
     public virtual void RandomOutOfOrder()
     {
-        int num = UnityEngine.Random.Range(0, 6);
+        int rand = UnityEngine.Random.Range(0, 6);
         string text = string.Empty;
-        int num2 = num;
-        if (num2 != 0)
+        if (rand != 0)
         {
-            if (num2 != 1)
+            if (rand != 1)
             {
-                if (num2 != 2)
+                if (rand != 2)
                 {
-                    if (num2 != 3)
+                    if (rand != 3)
                     {
-                        if (num2 != 4)
+                        if (rand != 4)
                         {
-                            if (num2 == 5)
+                            if (rand == 5)
                             {
                                 text = "OUt of fORDER";
                             }
@@ -531,10 +530,10 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
             UnityEngine.GUI.color = UnityEngine.Color.gray;
         }
         UnityEngine.GUI.DrawTexture(this.CenteredRect((int)position.x, (int)position.y, this.bottomButtonSize.x, this.bottomButtonSize.y), this.texBlack);
-        UnityEngine.Vector2 vector = new UnityEngine.Vector2(this.bottomButtonSize.x - (float)this.borderWidth, this.bottomButtonSize.y - (float)this.borderWidth);
+        UnityEngine.Vector2 innerSize = new UnityEngine.Vector2(this.bottomButtonSize.x - (float)this.borderWidth, this.bottomButtonSize.y - (float)this.borderWidth);
         if (!selected)
         {
-            UnityEngine.GUI.DrawTexture(this.CenteredRect((int)position.x, (int)position.y, vector.x, vector.y), this.texWhite);
+            UnityEngine.GUI.DrawTexture(this.CenteredRect((int)position.x, (int)position.y, innerSize.x, innerSize.y), this.texWhite);
         }
     }
 

@@ -93,10 +93,10 @@ public class SaveMenu3 : MonoBehaviour
 		{
 			slotPositions[i].y = middle;
 		}
-		int num = (int)((float)slotSize * 0.25f);
-		slotPositions[0].x = center - slotSize - num;
+		int gap = (int)((float)slotSize * 0.25f);
+		slotPositions[0].x = center - slotSize - gap;
 		slotPositions[1].x = center;
-		slotPositions[2].x = center + slotSize + num;
+		slotPositions[2].x = center + slotSize + gap;
 		SetFontSize();
 		for (int i = 0; i < slotSelected.Length; i++)
 		{
@@ -122,17 +122,17 @@ public class SaveMenu3 : MonoBehaviour
 
 	public virtual void SetSlotPositions2()
 	{
-		int num = (int)((float)slotSize * 0.25f);
-		slotPositions[0].x = center - (float)slotSize / 2f - (float)num / 2f;
-		slotPositions[2].x = center + (float)slotSize / 2f + (float)num / 2f;
+		int gap = (int)((float)slotSize * 0.25f);
+		slotPositions[0].x = center - (float)slotSize / 2f - (float)gap / 2f;
+		slotPositions[2].x = center + (float)slotSize / 2f + (float)gap / 2f;
 	}
 
 	public virtual void SetSlotPositions3()
 	{
-		int num = (int)((float)slotSize * 0.25f);
-		slotPositions[0].x = center - slotSize - num;
+		int gap = (int)((float)slotSize * 0.25f);
+		slotPositions[0].x = center - slotSize - gap;
 		slotPositions[1].x = center;
-		slotPositions[2].x = center + slotSize + num;
+		slotPositions[2].x = center + slotSize + gap;
 	}
 
 	public virtual void SetBottomButtonSize()
@@ -151,14 +151,14 @@ public class SaveMenu3 : MonoBehaviour
 
 	public virtual void SetBottomButtonPositions()
 	{
-		int num = (int)((float)slotSize * 0.25f);
+		int gap = (int)((float)slotSize * 0.25f);
 		for (int i = 0; i < bottomButtonPositions.Length; i++)
 		{
-			bottomButtonPositions[i].y = (float)middle + (float)slotSize * 0.5f + (float)num;
+			bottomButtonPositions[i].y = (float)middle + (float)slotSize * 0.5f + (float)gap;
 		}
-		int num2 = (int)(bottomButtonSize.x * 0.125f);
-		bottomButtonPositions[0].x = center - bottomButtonSize.x * 0.5f - (float)num2;
-		bottomButtonPositions[1].x = center + bottomButtonSize.x * 0.5f + (float)num2;
+		int smallGap = (int)(bottomButtonSize.x * 0.125f);
+		bottomButtonPositions[0].x = center - bottomButtonSize.x * 0.5f - (float)smallGap;
+		bottomButtonPositions[1].x = center + bottomButtonSize.x * 0.5f + (float)smallGap;
 	}
 
 	public virtual void SetAYSText(string t)
@@ -336,9 +336,9 @@ public class SaveMenu3 : MonoBehaviour
 
 	public virtual void RandomOutOfOrder()
 	{
-		int num = UnityEngine.Random.Range(0, 6);
+		int rand = UnityEngine.Random.Range(0, 6);
 		string text = string.Empty;
-		switch (num)
+		switch (rand)
 		{
 		case 0:
 			text = "OUtof ORdER";
@@ -493,10 +493,10 @@ public class SaveMenu3 : MonoBehaviour
 			GUI.color = Color.gray;
 		}
 		GUI.DrawTexture(CenteredRect((int)position.x, (int)position.y, bottomButtonSize.x, bottomButtonSize.y), texBlack);
-		Vector2 vector = new Vector2(bottomButtonSize.x - (float)borderWidth, bottomButtonSize.y - (float)borderWidth);
+		Vector2 innerSize = new Vector2(bottomButtonSize.x - (float)borderWidth, bottomButtonSize.y - (float)borderWidth);
 		if (!selected)
 		{
-			GUI.DrawTexture(CenteredRect((int)position.x, (int)position.y, vector.x, vector.y), texWhite);
+			GUI.DrawTexture(CenteredRect((int)position.x, (int)position.y, innerSize.x, innerSize.y), texWhite);
 		}
 	}
 

@@ -81,17 +81,17 @@ public class SaveMenu4 : MonoBehaviour {
 
 	virtual public void SetSlotPositions2()
 	{
-		int i = (int)(slotSize * 0.25f);
-		slotPositions[0].x = center - slotSize/2f - i/2f;
-		slotPositions[2].x = center + slotSize/2f + i/2f;
+		int boxOffset = (int)(slotSize * 0.25f);
+		slotPositions[0].x = center - slotSize/2f - boxOffset/2f;
+		slotPositions[2].x = center + slotSize/2f + boxOffset/2f;
 	}
 
 	virtual public void SetSlotPositions3()
 	{
-		int i = (int)(slotSize * 0.25f);
-		slotPositions[0].x = center - slotSize - i;
+		int boxOffset = (int)(slotSize * 0.25f);
+		slotPositions[0].x = center - slotSize - boxOffset;
 		slotPositions[1].x = center;
-		slotPositions[2].x = center + slotSize + i;
+		slotPositions[2].x = center + slotSize + boxOffset;
 	}
 
 	virtual public void SetBottomButtonSize()
