@@ -172,7 +172,7 @@ public class MyPauseMenu : MonoBehaviour {
 	}
 	void SetBottomButtonSize () {
 			
-		bottomButtonSize = new Vector2((float)width * 0.25f, (float)width * 0.075f);
+		bottomButtonSize = new Vector2(width * 0.25f, width * 0.075f);
 	
 		}
 	
@@ -182,14 +182,14 @@ public class MyPauseMenu : MonoBehaviour {
 	
 			for (int i = 0; i < bottomButtonPositions.Length; i++) {
 				
-				bottomButtonPositions [i].y = middle + (float)slotSize * 0.5f + (float)gap;
+				bottomButtonPositions [i].y = middle + slotSize * 0.5f + gap;
 				
 			}
 		
 			int smallGap = (int) (bottomButtonSize.x * 0.125f);
 		
-			bottomButtonPositions[0].x = center - bottomButtonSize.x * 0.5f  - (float)smallGap;
-			bottomButtonPositions[1].x = center + bottomButtonSize.x * 0.5f + (float)smallGap;
+			bottomButtonPositions[0].x = center - bottomButtonSize.x * 0.5f  - smallGap;
+			bottomButtonPositions[1].x = center + bottomButtonSize.x * 0.5f + smallGap;
 		
 		}
 	
@@ -219,14 +219,13 @@ public class MyPauseMenu : MonoBehaviour {
 	
 	void SetFontSize () {
 		
-		fontLarge = (int)((float)height * 0.1f);
-		fontSmall = (int)((float)height * 0.05f);
+		fontLarge = (int)(height * 0.1f);
+		fontSmall = (int)(height * 0.05f);
 	
 		}
 
 	Texture2D CreateTextureFromColor(Color col) {
-		Texture2D result = null;
-		result = new Texture2D(1, 1);
+		Texture2D result = new Texture2D(1, 1);
 		result.SetPixel(0, 0, col);
 		result.wrapMode = TextureWrapMode.Repeat;
 		result.Apply();
@@ -236,7 +235,7 @@ public class MyPauseMenu : MonoBehaviour {
 	
 		Rect CenteredRect (int x, int y, float w, float h) {
 		
-		return new Rect((float)x - w/2, (float)y - h / 2, w, h);
+		return new Rect(x - w/2, y - h / 2, w, h);
 		
 		}
 
@@ -686,7 +685,7 @@ public class MyPauseMenu : MonoBehaviour {
 	
 		GUI.color = Color.black;
 			
-		GUI.Label(new Rect((float)center, textY, 0, 0), text, textStyle);
+		GUI.Label(new Rect(center, textY, 0, 0), text, textStyle);
 		
 		text = text;
 
@@ -696,7 +695,7 @@ public class MyPauseMenu : MonoBehaviour {
 		
 		GUI.color = Color.black;
 		
-		GUI.Label(new Rect((float)center, aysTextY, 0, 0), aysText, textStyle);
+		GUI.Label(new Rect(center, aysTextY, 0, 0), aysText, textStyle);
 	
 		aysText = aysText;
 		}

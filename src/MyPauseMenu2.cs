@@ -141,8 +141,7 @@ public class MyPauseMenu2 : MonoBehaviour
 
     public Texture2D CreateTextureFromColor(Color col)
     {
-        Texture2D result = null;
-        result = new Texture2D(1,1);
+        Texture2D result = new Texture2D(1,1);
         result.SetPixel(0,0,col);
         result.wrapMode = TextureWrapMode.Repeat;
         result.Apply();

@@ -168,8 +168,7 @@ public class SaveMenu1 : MonoBehaviour
 
     public virtual Texture2D CreateTextureFromColor(Color col)
     {
-        Texture2D tex = null;
-        tex = new Texture2D(1, 1);
+        Texture2D tex = new Texture2D(1, 1);
         tex.SetPixel(0, 0, col);
         tex.wrapMode = TextureWrapMode.Repeat;
         tex.Apply();

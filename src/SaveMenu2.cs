@@ -88,26 +88,26 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
         this.height = UnityEngine.Screen.height;
         this.center = this.width / 2;
         this.middle = this.height / 2;
-        this.slotSize = (int)((float)this.width * 0.25f);
+        this.slotSize = (int)(this.width * 0.25f);
         this.innerSlotSize = this.slotSize - this.borderWidth;
         this.texWhite = this.CreateTextureFromColor(UnityEngine.Color.white);
         this.texBlack = this.CreateTextureFromColor(UnityEngine.Color.black);
         this.texGrey = this.CreateTextureFromColor(UnityEngine.Color.gray);
-        for (int i = 0; i < (int)this.slotPositions.Length; i++)
+        for (int i = 0; i < this.slotPositions.Length; i++)
         {
-            this.slotPositions[i].y = (float)this.middle;
+            this.slotPositions[i].y = this.middle;
         }
-        int gap = (int)((float)this.slotSize * 0.25f);
-        this.slotPositions[0].x = (float)(this.center - this.slotSize - gap);
-        this.slotPositions[1].x = (float)this.center;
-        this.slotPositions[2].x = (float)(this.center + this.slotSize + gap);
+        int gap = (int)(this.slotSize * 0.25f);
+        this.slotPositions[0].x = this.center - this.slotSize - gap;
+        this.slotPositions[1].x = this.center;
+        this.slotPositions[2].x = this.center + this.slotSize + gap;
         this.SetFontSize();
-        for (int j = 0; j < (int)this.slotSelected.Length; j++)
+        for (int j = 0; j < this.slotSelected.Length; j++)
         {
             this.slotSelected[j] = false;
             this.slotMouseOver[j] = false;
         }
-        for (int k = 0; k < (int)this.bottomButtonMouseOver.Length; k++)
+        for (int k = 0; k < this.bottomButtonMouseOver.Length; k++)
         {
             this.bottomButtonMouseOver[k] = false;
         }
@@ -133,22 +133,22 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
 
     public virtual void SetSlotPositions2()
     {
-        int gap = (int)((float)this.slotSize * 0.25f);
-        this.slotPositions[0].x = (float)this.center - (float)this.slotSize / 2f - (float)gap / 2f;
-        this.slotPositions[2].x = (float)this.center + (float)this.slotSize / 2f + (float)gap / 2f;
+        int gap = (int)(this.slotSize * 0.25f);
+        this.slotPositions[0].x = this.center - this.slotSize / 2f - gap / 2f;
+        this.slotPositions[2].x = this.center + this.slotSize / 2f + gap / 2f;
     }
 
     public virtual void SetSlotPositions3()
     {
-        int gap = (int)((float)this.slotSize * 0.25f);
-        this.slotPositions[0].x = (float)(this.center - this.slotSize - gap);
-        this.slotPositions[1].x = (float)this.center;
-        this.slotPositions[2].x = (float)(this.center + this.slotSize + gap);
+        int gap = (int)(this.slotSize * 0.25f);
+        this.slotPositions[0].x = this.center - this.slotSize - gap;
+        this.slotPositions[1].x = this.center;
+        this.slotPositions[2].x = this.center + this.slotSize + gap;
     }
 
     public virtual void SetBottomButtonSize()
     {
-        this.bottomButtonSize = new UnityEngine.Vector2((float)this.width * 0.25f, (float)this.width * 0.075f);
+        this.bottomButtonSize = new UnityEngine.Vector2(this.width * 0.25f, this.width * 0.075f);
     }
 
     public virtual void SetBottomText(string op1, string op2)
@@ -163,14 +163,14 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
 
     public virtual void SetBottomButtonPositions()
     {
-        int gap = (int)((float)this.slotSize * 0.25f);
-        for (int i = 0; i < (int)this.bottomButtonPositions.Length; i++)
+        int gap = (int)(this.slotSize * 0.25f);
+        for (int i = 0; i < this.bottomButtonPositions.Length; i++)
         {
-            this.bottomButtonPositions[i].y = (float)this.middle + (float)this.slotSize * 0.5f + (float)gap;
+            this.bottomButtonPositions[i].y = this.middle + this.slotSize * 0.5f + gap;
         }
         int smallGap = (int)(this.bottomButtonSize.x * 0.125f);
-        this.bottomButtonPositions[0].x = (float)this.center - this.bottomButtonSize.x * 0.5f - (float)smallGap;
-        this.bottomButtonPositions[1].x = (float)this.center + this.bottomButtonSize.x * 0.5f + (float)smallGap;
+        this.bottomButtonPositions[0].x = this.center - this.bottomButtonSize.x * 0.5f - smallGap;
+        this.bottomButtonPositions[1].x = this.center + this.bottomButtonSize.x * 0.5f + smallGap;
     }
 
     public virtual void SetAYSText(string t)
@@ -199,14 +199,13 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
 
     public virtual void SetFontSize()
     {
-        this.fontLarge = (int)((float)this.height * 0.1f);
-        this.fontSmall = (int)((float)this.height * 0.05f);
+        this.fontLarge = (int)(this.height * 0.1f);
+        this.fontSmall = (int)(this.height * 0.05f);
     }
 
     public virtual UnityEngine.Texture2D CreateTextureFromColor(UnityEngine.Color col)
     {
-        UnityEngine.Texture2D texture2D = null;
-        texture2D = new UnityEngine.Texture2D(1, 1);
+        UnityEngine.Texture2D texture2D = new UnityEngine.Texture2D(1, 1);
         texture2D.SetPixel(0, 0, col);
         texture2D.wrapMode = UnityEngine.TextureWrapMode.Repeat;
         texture2D.Apply();
@@ -215,7 +214,7 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
 
     public virtual UnityEngine.Rect CenteredRect(int x, int y, float w, float h)
     {
-        return new UnityEngine.Rect((float)x - w / 2f, (float)y - h / 2f, w, h);
+        return new UnityEngine.Rect(x - w / 2f, y - h / 2f, w, h);
     }
 
     public virtual void OnGUI()
@@ -232,12 +231,12 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
 
     public virtual void DrawBackground()
     {
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, (float)this.width, (float)this.height), this.texWhite);
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, this.width, this.height), this.texWhite);
     }
 
     public virtual void DrawSlots()
     {
-        for (int i = 0; i < (int)this.slotPositions.Length; i++)
+        for (int i = 0; i < this.slotPositions.Length; i++)
         {
             if (i == 1)
             {
@@ -265,13 +264,13 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
         UnityEngine.GUI.color = UnityEngine.Color.black;
         this.textStyle.alignment = UnityEngine.TextAnchor.LowerCenter;
         this.textStyle.fontSize = this.fontLarge;
-        UnityEngine.GUI.Label(new UnityEngine.Rect(position.x, position.y - (float)(this.slotSize / 2), 0f, 0f), this.slotTitle[index], this.textStyle);
+        UnityEngine.GUI.Label(new UnityEngine.Rect(position.x, position.y - this.slotSize / 2, 0f, 0f), this.slotTitle[index], this.textStyle);
     }
 
     public virtual void DrawSlotBox(int index, UnityEngine.Vector2 position, bool selected, bool mouseOver)
     {
         UnityEngine.GUI.color = UnityEngine.Color.white;
-        UnityEngine.GUI.DrawTexture(this.CenteredRect((int)position.x, (int)position.y, (float)this.slotSize, (float)this.slotSize), this.texBlack);
+        UnityEngine.GUI.DrawTexture(this.CenteredRect((int)position.x, (int)position.y, this.slotSize, this.slotSize), this.texBlack);
         UnityEngine.Texture2D texture;
         if (selected)
         {
@@ -285,7 +284,7 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
         {
             texture = this.texWhite;
         }
-        UnityEngine.GUI.DrawTexture(this.CenteredRect((int)position.x, (int)position.y, (float)this.innerSlotSize, (float)this.innerSlotSize), texture);
+        UnityEngine.GUI.DrawTexture(this.CenteredRect((int)position.x, (int)position.y, this.innerSlotSize, this.innerSlotSize), texture);
     }
 
     public virtual void DrawSlotBodyText(int index, UnityEngine.Vector2 position, bool selected)
@@ -305,7 +304,7 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
 
     public virtual bool CursorInRect(UnityEngine.Rect rect)
     {
-        UnityEngine.Vector2 point = new UnityEngine.Vector2(UnityEngine.Input.mousePosition.x, (float)UnityEngine.Screen.height - UnityEngine.Input.mousePosition.y);
+        UnityEngine.Vector2 point = new UnityEngine.Vector2(UnityEngine.Input.mousePosition.x, UnityEngine.Screen.height - UnityEngine.Input.mousePosition.y);
         return rect.Contains(point);
     }
 
@@ -313,9 +312,9 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
     {
         if (!this.aysUp)
         {
-            for (int i = 0; i < (int)this.slotSelected.Length; i++)
+            for (int i = 0; i < this.slotSelected.Length; i++)
             {
-                if ((i != 1 || this.SlotHasSave(0)) && this.CursorInRect(this.CenteredRect((int)this.slotPositions[i].x, (int)this.slotPositions[i].y, (float)this.slotSize, (float)this.slotSize)))
+                if ((i != 1 || this.SlotHasSave(0)) && this.CursorInRect(this.CenteredRect((int)this.slotPositions[i].x, (int)this.slotPositions[i].y, this.slotSize, this.slotSize)))
                 {
                     this.PlayNote();
                     this.UnselectSlots();
@@ -397,9 +396,9 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
 
     public virtual void MouseOver()
     {
-        for (int i = 0; i < (int)this.slotSelected.Length; i++)
+        for (int i = 0; i < this.slotSelected.Length; i++)
         {
-            if (this.CursorInRect(this.CenteredRect((int)this.slotPositions[i].x, (int)this.slotPositions[i].y, (float)this.slotSize, (float)this.slotSize)))
+            if (this.CursorInRect(this.CenteredRect((int)this.slotPositions[i].x, (int)this.slotPositions[i].y, this.slotSize, this.slotSize)))
             {
                 this.slotMouseOver[i] = true;
             }
@@ -412,7 +411,7 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
 
     public virtual void UnselectSlots()
     {
-        for (int i = 0; i < (int)this.slotSelected.Length; i++)
+        for (int i = 0; i < this.slotSelected.Length; i++)
         {
             this.slotSelected[i] = false;
         }
@@ -427,7 +426,7 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
     {
         if (this.selectedSlot > -1)
         {
-            for (int i = 0; i < (int)this.bottomButtonPositions.Length; i++)
+            for (int i = 0; i < this.bottomButtonPositions.Length; i++)
             {
                 if (this.CursorInRect(this.CenteredRect((int)this.bottomButtonPositions[i].x, (int)this.bottomButtonPositions[i].y, this.bottomButtonSize.x, this.bottomButtonSize.y)))
                 {
@@ -494,7 +493,7 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
 
     public virtual void MouseOverBottomButton()
     {
-        for (int i = 0; i < (int)this.bottomButtonPositions.Length; i++)
+        for (int i = 0; i < this.bottomButtonPositions.Length; i++)
         {
             if (this.CursorInRect(this.CenteredRect((int)this.bottomButtonPositions[i].x, (int)this.bottomButtonPositions[i].y, this.bottomButtonSize.x, this.bottomButtonSize.y)))
             {
@@ -513,7 +512,7 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
         {
             if (this.SlotHasSave(0))
             {
-                for (int i = 0; i < (int)this.bottomButtonPositions.Length; i++)
+                for (int i = 0; i < this.bottomButtonPositions.Length; i++)
                 {
                     this.DrawBottomBox(i, this.bottomButtonPositions[i], i == this.bottomButtonSelected, this.bottomButtonMouseOver[i]);
                     this.DrawBottomText(i, this.bottomButtonPositions[i], i == this.bottomButtonSelected);
@@ -530,7 +529,7 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
             UnityEngine.GUI.color = UnityEngine.Color.gray;
         }
         UnityEngine.GUI.DrawTexture(this.CenteredRect((int)position.x, (int)position.y, this.bottomButtonSize.x, this.bottomButtonSize.y), this.texBlack);
-        UnityEngine.Vector2 innerSize = new UnityEngine.Vector2(this.bottomButtonSize.x - (float)this.borderWidth, this.bottomButtonSize.y - (float)this.borderWidth);
+        UnityEngine.Vector2 innerSize = new UnityEngine.Vector2(this.bottomButtonSize.x - this.borderWidth, this.bottomButtonSize.y - this.borderWidth);
         if (!selected)
         {
             UnityEngine.GUI.DrawTexture(this.CenteredRect((int)position.x, (int)position.y, innerSize.x, innerSize.y), this.texWhite);
@@ -557,9 +556,9 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
         if (this.aysUp)
         {
             UnityEngine.GUI.color = UnityEngine.Color.white;
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, (float)this.width, (float)this.height), this.texWhite);
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, this.width, this.height), this.texWhite);
             UnityEngine.GUI.color = UnityEngine.Color.black;
-            UnityEngine.GUI.Label(new UnityEngine.Rect((float)this.center, (float)this.middle, 0f, 0f), this.aysText, this.textStyle);
+            UnityEngine.GUI.Label(new UnityEngine.Rect(this.center, this.middle, 0f, 0f), this.aysText, this.textStyle);
         }
     }
 
@@ -630,6 +629,6 @@ public class SaveMenu2 : UnityEngine.MonoBehaviour
 
     public virtual void PlayNote()
     {
-        this.audio.PlayOneShot((UnityEngine.AudioClip)this.piano[UnityEngine.Random.Range(0, (int)this.piano.Length)]);
+        this.audio.PlayOneShot(this.piano[UnityEngine.Random.Range(0, this.piano.Length)]);
     }
 }

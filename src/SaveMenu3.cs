@@ -84,7 +84,7 @@ public class SaveMenu3 : MonoBehaviour
 		height = Screen.height;
 		center = width / 2;
 		middle = height / 2;
-		slotSize = (int)((float)width * 0.25f);
+		slotSize = (int)(width * 0.25f);
 		innerSlotSize = slotSize - borderWidth;
 		texWhite = CreateTextureFromColor(Color.white);
 		texBlack = CreateTextureFromColor(Color.black);
@@ -93,7 +93,7 @@ public class SaveMenu3 : MonoBehaviour
 		{
 			slotPositions[i].y = middle;
 		}
-		int gap = (int)((float)slotSize * 0.25f);
+		int gap = (int)(slotSize * 0.25f);
 		slotPositions[0].x = center - slotSize - gap;
 		slotPositions[1].x = center;
 		slotPositions[2].x = center + slotSize + gap;
@@ -122,14 +122,14 @@ public class SaveMenu3 : MonoBehaviour
 
 	public virtual void SetSlotPositions2()
 	{
-		int gap = (int)((float)slotSize * 0.25f);
-		slotPositions[0].x = center - (float)slotSize / 2f - (float)gap / 2f;
-		slotPositions[2].x = center + (float)slotSize / 2f + (float)gap / 2f;
+		int gap = (int)(slotSize * 0.25f);
+		slotPositions[0].x = center - slotSize / 2f - gap / 2f;
+		slotPositions[2].x = center + slotSize / 2f + gap / 2f;
 	}
 
 	public virtual void SetSlotPositions3()
 	{
-		int gap = (int)((float)slotSize * 0.25f);
+		int gap = (int)(slotSize * 0.25f);
 		slotPositions[0].x = center - slotSize - gap;
 		slotPositions[1].x = center;
 		slotPositions[2].x = center + slotSize + gap;
@@ -137,7 +137,7 @@ public class SaveMenu3 : MonoBehaviour
 
 	public virtual void SetBottomButtonSize()
 	{
-		bottomButtonSize = new Vector2((float)width * 0.25f, (float)width * 0.075f);
+		bottomButtonSize = new Vector2(width * 0.25f, width * 0.075f);
 	}
 
 	public virtual void SetBottomText(string op1, string op2)
@@ -151,14 +151,14 @@ public class SaveMenu3 : MonoBehaviour
 
 	public virtual void SetBottomButtonPositions()
 	{
-		int gap = (int)((float)slotSize * 0.25f);
+		int gap = (int)(slotSize * 0.25f);
 		for (int i = 0; i < bottomButtonPositions.Length; i++)
 		{
-			bottomButtonPositions[i].y = (float)middle + (float)slotSize * 0.5f + (float)gap;
+			bottomButtonPositions[i].y = middle + slotSize * 0.5f + gap;
 		}
 		int smallGap = (int)(bottomButtonSize.x * 0.125f);
-		bottomButtonPositions[0].x = center - bottomButtonSize.x * 0.5f - (float)smallGap;
-		bottomButtonPositions[1].x = center + bottomButtonSize.x * 0.5f + (float)smallGap;
+		bottomButtonPositions[0].x = center - bottomButtonSize.x * 0.5f - smallGap;
+		bottomButtonPositions[1].x = center + bottomButtonSize.x * 0.5f + smallGap;
 	}
 
 	public virtual void SetAYSText(string t)
@@ -184,14 +184,13 @@ public class SaveMenu3 : MonoBehaviour
 
 	public virtual void SetFontSize()
 	{
-		fontLarge = (int)((float)height * 0.1f);
-		fontSmall = (int)((float)height * 0.05f);
+		fontLarge = (int)(height * 0.1f);
+		fontSmall = (int)(height * 0.05f);
 	}
 
 	public virtual Texture2D CreateTextureFromColor(Color col)
 	{
-		Texture2D result = null;
-		result = new Texture2D(1, 1);
+		Texture2D result = new Texture2D(1, 1);
 		result.SetPixel(0, 0, col);
 		result.wrapMode = TextureWrapMode.Repeat;
 		result.Apply();
@@ -200,7 +199,7 @@ public class SaveMenu3 : MonoBehaviour
 
 	public virtual Rect CenteredRect(int x, int y, float w, float h)
 	{
-		return new Rect((float)x - w / 2f, (float)y - h / 2f, w, h);
+		return new Rect(x - w / 2f, y - h / 2f, w, h);
 	}
 
 	public virtual void OnGUI()
@@ -257,7 +256,7 @@ public class SaveMenu3 : MonoBehaviour
 	{
 		GUI.color = Color.white;
 		GUI.DrawTexture(CenteredRect((int)position.x, (int)position.y, slotSize, slotSize), texBlack);
-		Texture2D image = null;
+		Texture2D image;
 		if (selected)
 		{
 			image = texBlack;
@@ -290,7 +289,7 @@ public class SaveMenu3 : MonoBehaviour
 
 	public virtual bool CursorInRect(Rect rect)
 	{
-		Vector2 position = new Vector2(Input.mousePosition.x, (float)Screen.height - Input.mousePosition.y);
+		Vector2 position = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 		return rect.Contains(position);
 	}
 
@@ -493,7 +492,7 @@ public class SaveMenu3 : MonoBehaviour
 			GUI.color = Color.gray;
 		}
 		GUI.DrawTexture(CenteredRect((int)position.x, (int)position.y, bottomButtonSize.x, bottomButtonSize.y), texBlack);
-		Vector2 innerSize = new Vector2(bottomButtonSize.x - (float)borderWidth, bottomButtonSize.y - (float)borderWidth);
+		Vector2 innerSize = new Vector2(bottomButtonSize.x - borderWidth, bottomButtonSize.y - borderWidth);
 		if (!selected)
 		{
 			GUI.DrawTexture(CenteredRect((int)position.x, (int)position.y, innerSize.x, innerSize.y), texWhite);

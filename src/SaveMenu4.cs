@@ -144,8 +144,7 @@ public class SaveMenu4 : MonoBehaviour {
 	virtual public Texture2D CreateTextureFromColor(Color col)
 	{
 
-		Texture2D myTexture = null;
-		myTexture = new Texture2D(1, 1);
+		Texture2D myTexture = new Texture2D(1, 1);
 		myTexture.SetPixel(0, 0, col);
 		myTexture.wrapMode = TextureWrapMode.Repeat;
 		myTexture.Apply();
