@@ -40,7 +40,6 @@ public class LowpassPoint : MonoBehaviour {
 	}
 	
 	public virtual void Start() {
-		audioControl = new AudioControl[MusicControl.instance.parts.Length];
 		audioControl = MusicControl.instance.parts;
 	}
 	

@@ -665,8 +665,6 @@ public class MyPauseMenu : MonoBehaviour {
 		
 		void Save (bool showText) {
 		
-		int saveSlot = GameController.instance.saveSlot;
-		
 		LevelSerializer.PlayerName = GameController.instance.slotNames[0];
 		
 			LevelSerializer.SaveGame(GameController.instance.slotNames[0]);
@@ -686,8 +684,6 @@ public class MyPauseMenu : MonoBehaviour {
 		GUI.color = Color.black;
 			
 		GUI.Label(new Rect(center, textY, 0, 0), text, textStyle);
-		
-		text = text;
 
 		}
 	
@@ -696,8 +692,6 @@ public class MyPauseMenu : MonoBehaviour {
 		GUI.color = Color.black;
 		
 		GUI.Label(new Rect(center, aysTextY, 0, 0), aysText, textStyle);
-	
-		aysText = aysText;
 		}
 		
 		void ShowCursor () {
