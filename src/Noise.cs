@@ -4,7 +4,7 @@ using System.Collections;
 
 [System.Serializable]
 public class Noise : MonoBehaviour {
-	private AudioSource aS;
+	private AudioSource audioSource;
 	
 	[SerializeThis]
 	private Transform myTransform;
@@ -27,9 +27,9 @@ public class Noise : MonoBehaviour {
 	}
 	
 	public virtual void Start() {
-		aS = ((AudioSource)(GetComponent(typeof(AudioSource))));
-		aS.time = UnityEngine.Random.Range(0, aS.clip.length);
-		maxVolume = aS.volume;
+		audioSource = ((AudioSource)(GetComponent(typeof(AudioSource))));
+		audioSource.time = UnityEngine.Random.Range(0, audioSource.clip.length);
+		maxVolume = audioSource.volume;
 		InvokeRepeating("CheckPlayerDistance", 0, 5.0f);
 	}
 	
@@ -38,7 +38,7 @@ public class Noise : MonoBehaviour {
 			var dist = Vector3.Distance(player.position, myTransform.position);
 			if (dist > maxDistance) {
 				StartCoroutine_Auto(FadeOut());
-			} else if (!aS.isPlaying) StartCoroutine_Auto(FadeIn());
+			} else if (!audioSource.isPlaying) StartCoroutine_Auto(FadeIn());
 		}
 	}
 	
@@ -55,7 +55,7 @@ public class Noise : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator FadeIn() {
-		aS.time = UnityEngine.Random.Range(0, aS.clip.length);
+		audioSource.time = UnityEngine.Random.Range(0, audioSource.clip.length);
 		audio.Play();
 		float eTime = 0;
 		float time = 3.0f;
